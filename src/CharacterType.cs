@@ -1,0 +1,7 @@
+/// <summary>
+/// mermaid is zero, so unset fields default to it.
+/// </summary>
+public enum CharacterType
+{
+    mermaid, octopus, shark, stingary
+}

@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the coin count whenever Economy reports a change, while enabled.
+/// </summary>
+public class CoinsCounter : MonoBehaviour
+{
+	public Text coinsText;
+	private void OnEnable()
+	{
+		Economy.OnMoneyChanged = (System.Action<int>)Delegate.Combine(Economy.OnMoneyChanged, new System.Action<int>(RefreshCoins));
+	}
+	private void OnDisable()
+	{
+		Economy.OnMoneyChanged = (System.Action<int>)Delegate.Remove(Economy.OnMoneyChanged, new System.Action<int>(RefreshCoins));
+	}
+	private void RefreshCoins(int amount)
+	{
+		coinsText.text = amount.ToString();
+	}
+}
