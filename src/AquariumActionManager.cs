@@ -154,7 +154,7 @@ public class AquariumActionManager : MonoBehaviour
                 new NotificationButtonSettings
                 {
                     buttonText="OK",
-                    buttonType=NotificationProperties.ButtonType.green_normal,
+                    buttonType=NotificationButtonType.positive,
                     onClick=()=>{
                         UINotificationManager.instance.HideNotification();
 

@@ -179,7 +179,7 @@ public class AquariumCanvas : MonoBehaviour
 	internal void OpenShopRect()
 	{
 		// Only opens when no other panel is current; otherwise the call is ignored.
-		if (currentRect == RectType.Empty)
+		if (currentRect == RectType.none)
 		{
 			shopRect.gameObject.SetActive(value: true);
 			shopRect.Play("show");
@@ -190,7 +190,7 @@ public class AquariumCanvas : MonoBehaviour
 	}
 	internal void OpenDonationRect()
 	{
-		if (currentRect == RectType.Empty)
+		if (currentRect == RectType.none)
 		{
 			donationRect.gameObject.SetActive(value: true);
 			donationRect.Play("show");

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using SwarmManager;
 using ItemsHolderNamespace;
 public class DonationMenu : MonoBehaviour
 {

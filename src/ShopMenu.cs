@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.Purchasing;
-using SwarmManager;
 using ItemsHolderNamespace;
 
 public class ShopMenu : MonoBehaviour
@@ -153,16 +152,16 @@ public class ShopMenu : MonoBehaviour
         if (Economy.instance.money >= ItemsHolder.instance.existingItems[itemUID].price)
         {
             UINotificationManager.instance.Create(NotificationType.two_buttons, "Do you want to buy this item for " + ItemsHolder.instance.existingItems[itemUID].price + "$ ?", new NotificationButtonSettings[] {
-                new NotificationButtonSettings{buttonType=ButtonType.Ok,buttonText="OK",onClick=()=>{
+                new NotificationButtonSettings{buttonType=NotificationButtonType.blue,buttonText="OK",onClick=()=>{
 						BuyItem (itemUID);
 					}},
-                new NotificationButtonSettings{buttonType=ButtonType.Cancel,buttonText="CANCEL",onClick=()=>{UINotificationManager.instance.HideNotification();}},
+                new NotificationButtonSettings{buttonType=NotificationButtonType.red,buttonText="CANCEL",onClick=()=>{UINotificationManager.instance.HideNotification();}},
             });
         }
 		else
 		{
 			UINotificationManager.instance.Create (NotificationType.one_button,"Not enough money, play more levels to buy new items for your aquarium...",new NotificationButtonSettings[] {
-				new NotificationButtonSettings{buttonType=ButtonType.Ok,buttonText="OK",onClick=()=>{UINotificationManager.instance.HideNotification();}},
+				new NotificationButtonSettings{buttonType=NotificationButtonType.blue,buttonText="OK",onClick=()=>{UINotificationManager.instance.HideNotification();}},
 			});
 		}
 	}

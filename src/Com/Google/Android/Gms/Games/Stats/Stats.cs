@@ -1,10 +1,5 @@
 using Com.Google.Android.Gms.Games.Stats;
 using Com.Google.Android.Gms.Common.Api;
-using Com.Google.Android.Gms.Common.Apis;
-using Com.Google.Android.Gms.Common.Data;
-using Com.Google.Android.Gms.Games.Achievement;
-using Com.Google.Android.Gms.Common.Internal;
-using Com.Google.Android.Gms.Games.Event;
 namespace Com.Google.Android.Gms.Games.Stats {
 /// <summary>
 /// Returns a pending result rather than stats directly; results arrive later through the pending

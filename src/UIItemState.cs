@@ -1,0 +1,6 @@
+public enum UIItemState
+{
+    locked,
+    unlocked,
+    used
+}
