@@ -135,6 +135,10 @@ public class AdsManager : MonoBehaviour, IRewardedVideoAdListener, IInterstitial
     public void onRewardedVideoFailedToLoad()
     {
         Debug.Log("Rewarded Video failed");
+        if (failureRewardedCallback != null)
+        {
+            failureRewardedCallback();
+        }
     }
 
     public void onRewardedVideoShown()

@@ -51,6 +51,7 @@ public class AquariumActionManager : MonoBehaviour
     void Initialize()
     {
         InitializeFeed();
+        InitializeSponge();
     }
 
     void InitializeSponge()

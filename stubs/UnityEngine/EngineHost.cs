@@ -479,7 +479,7 @@ namespace UnityEngine
             }
             if (source is Behaviour)
             {
-                ((Behaviour)copy).enabled = ((Behaviour)source).enabled;
+                ((Behaviour)copy).enabledValue = ((Behaviour)source).enabledValue;
             }
             for (Type t = source.GetType(); t != stopAt && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
             {
