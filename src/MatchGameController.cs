@@ -178,8 +178,8 @@ public class MatchGameController : MonoBehaviour
                 {
                     buttonText = "Watch", buttonType = NotificationButtonType.Highlighted, onClick = () =>
                     {
-                        AquariumCanvasEvents.instance.HeartsButton();
                         UINotificationManager.instance.HideNotification();
+                        AquariumCanvasEvents.instance.HeartsButton();
                     }
                 }
             });

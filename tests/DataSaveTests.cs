@@ -1,16 +1,8 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class DataSaveTests
+public class DataSaveTests : SceneTest
 {
-    public DataSaveTests()
-    {
-        System.Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
-        EngineHost.Reset();
-        PlayerPrefs.DeleteAll();
-    }
-
     [Fact]
     public void ItemsAndFishesComeBackAsSaved()
     {
