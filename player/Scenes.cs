@@ -101,6 +101,7 @@ public static class Scenes
         Transform hearts = MakeButton("Hearts", canvas.statsGroup.transform, events.HeartsButton).transform;
         canvas.livesText = MakeText("Lives", hearts);
         canvas.leftTimeText = MakeText("NextLifeIn", hearts);
+        canvas.leftTimeText.gameObject.SetActive(false);
 
         canvas.controllsGroup = Make("Controls", canvasRoot);
         Transform controls = canvas.controllsGroup.transform;
