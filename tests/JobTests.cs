@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AppodealAds.Unity.Api;
 using GAF.Core;
 using GAFInternal.Data;
 using GAFInternal.Objects;

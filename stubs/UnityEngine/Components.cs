@@ -7,7 +7,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera: orthographicSize world units from the screen's centre to its top.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main

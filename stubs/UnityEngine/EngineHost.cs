@@ -125,7 +125,6 @@ namespace UnityEngine
         public static void RunFrame(float frameLength)
         {
             frameCount++;
-            Time.unscaledDeltaTime = frameLength;
             Time.deltaTime = frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += frameLength;
@@ -300,7 +299,6 @@ namespace UnityEngine
             {
                 Component c = (Component)obj;
                 c.destroyed = true;
-                Sync(c);
                 c.gameObject.components.Remove(c);
                 return;
             }

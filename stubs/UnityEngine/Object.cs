@@ -104,11 +104,6 @@ namespace UnityEngine
             get { return (Transform)components[0]; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf
         {
             get { return activeSelfValue; }
@@ -194,11 +189,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
-            SendMessage(methodName, null);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
             if (!activeInHierarchy)
             {
                 return;
@@ -209,7 +199,7 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb != null)
                 {
-                    received |= value == null ? EngineHost.Send(mb, methodName) : EngineHost.Send(mb, methodName, value);
+                    received |= EngineHost.Send(mb, methodName);
                 }
             }
             if (!received)
@@ -248,11 +238,6 @@ namespace UnityEngine
         {
             return gameObject.GetComponentInChildren<T>();
         }
-
-        public void SendMessage(string methodName)
-        {
-            gameObject.SendMessage(methodName);
-        }
     }
 
     public class Transform : Component
@@ -272,7 +257,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         public int childCount
