@@ -80,10 +80,15 @@ public class DragManager : MonoBehaviour
         float nearestDistance = pickRadius;
         for (int i = 0; i < items.Count; i++)
         {
-            if (items[i] && Vector2.Distance(items[i].transform.position, point) <= nearestDistance)
+            if (!items[i])
+            {
+                continue;
+            }
+            float distance = Vector2.Distance(items[i].transform.position, point);
+            if (distance <= nearestDistance)
             {
                 nearest = items[i];
-                nearestDistance = Vector2.Distance(items[i].transform.position, point);
+                nearestDistance = distance;
             }
         }
         return nearest;

@@ -135,7 +135,10 @@ namespace BansheeGz.BGSpline.Components
         }
     }
 
-    public class BGCcCursorObjectTranslate : MonoBehaviour
+    /// <summary>
+    /// Applies the curve's point and direction at the cursor to ObjectToManipulate each frame.
+    /// </summary>
+    public abstract class BGCcCursorObject : MonoBehaviour
     {
         public Transform ObjectToManipulate;
 
@@ -145,23 +148,26 @@ namespace BansheeGz.BGSpline.Components
             {
                 Vector3 position, direction;
                 GetComponent<BGCurve>().Locate(GetComponent<BGCcCursorChangeLinear>().Cursor.DistanceRatio, out position, out direction);
-                ObjectToManipulate.position = position;
+                Apply(position, direction);
             }
+        }
+
+        protected abstract void Apply(Vector3 position, Vector3 direction);
+    }
+
+    public class BGCcCursorObjectTranslate : BGCcCursorObject
+    {
+        protected override void Apply(Vector3 position, Vector3 direction)
+        {
+            ObjectToManipulate.position = position;
         }
     }
 
-    public class BGCcCursorObjectRotate : MonoBehaviour
+    public class BGCcCursorObjectRotate : BGCcCursorObject
     {
-        public Transform ObjectToManipulate;
-
-        private void Update()
+        protected override void Apply(Vector3 position, Vector3 direction)
         {
-            if (ObjectToManipulate)
-            {
-                Vector3 position, direction;
-                GetComponent<BGCurve>().Locate(GetComponent<BGCcCursorChangeLinear>().Cursor.DistanceRatio, out position, out direction);
-                ObjectToManipulate.rotation = Quaternion.Euler(0f, 0f, (float)(Math.Atan2(direction.y, direction.x) * 180.0 / Math.PI));
-            }
+            ObjectToManipulate.rotation = Quaternion.Euler(0f, 0f, (float)(Math.Atan2(direction.y, direction.x) * 180.0 / Math.PI));
         }
     }
 
