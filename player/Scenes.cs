@@ -250,7 +250,6 @@ public static class Scenes
             });
         }
         fishes.paths = new FishPath[PathCount];
-        fishes.maxFishesCount = PathCount;
         for (int p = 0; p < PathCount; p++)
         {
             GameObject path = MakeInactive("Path" + p, fishes.transform, typeof(BGCurve), typeof(BGCcCursorChangeLinear), typeof(BGCcCursorObjectTranslate), typeof(BGCcCursorObjectRotate), typeof(BGCcCursorObjectScale), typeof(FishPath));

@@ -167,7 +167,7 @@ public class FishManager : MonoBehaviour
 
 
 
-        if (emptyHolder >= maxFishesCount)
+        if (emptyHolder >= maxFishesCount || emptyHolder >= paths.Length)
         {
             UINotificationManager.instance.Create(NotificationType.one_button, "You can not buy more fishes!", new NotificationButtonSettings[] { new NotificationButtonSettings()
             {
@@ -206,7 +206,7 @@ public class FishManager : MonoBehaviour
     {
         var emptyHolder = FindFishHolderIndex();
 
-        if (emptyHolder >= maxFishesCount)
+        if (emptyHolder >= maxFishesCount || emptyHolder >= paths.Length)
         {
             UINotificationManager.instance.Create(NotificationType.one_button, "You can not buy more fishes!", new NotificationButtonSettings[] { new NotificationButtonSettings()
             {

@@ -49,6 +49,7 @@ public class RuleTests : SceneTest
         Assert.Equal("You can not buy more fishes!", Notice);
         Assert.Equal(1000, Coins);
         Assert.Equal("null", PlayerPrefs.GetString("fish_3"));
+        Assert.Null(Find("Fish4(Clone)"));
     }
 
     [Fact]
