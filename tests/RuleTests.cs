@@ -53,6 +53,15 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
+    public void AShopOfTwentyOrFewerItemsStillGetsItsPrices()
+    {
+        Open("main");
+        ItemsHolder.instance.existingItems.sections.RemoveRange(1, 2);
+        Do("click Shop");
+        Assert.Equal("50", TextOf("Price"));
+    }
+
+    [Fact]
     public void CancellingASaleKeepsTheItemAndSellingAFishFreesItsPath()
     {
         Open("main", "fish_0", "1");

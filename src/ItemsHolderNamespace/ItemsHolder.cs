@@ -38,7 +38,8 @@ namespace ItemsHolderNamespace
             }
 
 
-            int[] progress = new int[existingItems.itemsCount];
+            // Long enough for the indices written below, whatever the store's size.
+            int[] progress = new int[Math.Max(existingItems.itemsCount, 21)];
             progress[2] = 1;
             progress[0] = 2;
             progress[5] = 1;
