@@ -123,7 +123,11 @@ public class AquariumActionManager : MonoBehaviour
     }
     public void Feed()
     {
-        StartCoroutine(feedAnimation());
+        // A tap while the feeding animation plays starts no second feed.
+        if (!feedingAnimation.activeSelf)
+        {
+            StartCoroutine(feedAnimation());
+        }
     }
 
     IEnumerator feedAnimation()

@@ -165,7 +165,7 @@ public class JobTests : SceneTest
     {
         Open("main", "fish_0", "0", "fish_1", "1");
         Transform[] fishes = FishManager.instance.GetFishesTransforms();
-        Do("click Feed");
+        Do("click Feed", "click Feed");
         Assert.True(Shown("FeedingAnimation"));
         Assert.All(fishes, fish => Assert.Equal("Heart(Clone)", fish.GetChild(2).name));
         Do("wait 1.6");
