@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using ItemsHolderNamespace;
 using UnityEngine;
@@ -30,7 +29,7 @@ public class AquariumCanvas : MonoBehaviour
 	private bool tutorialLaunched = true;
 	private void Awake()
 	{
-		AquariumCanvas.instance = this;
+		instance = this;
 		AudioListener.volume = 1f;
 	}
 	private void OnEnable()
@@ -38,13 +37,13 @@ public class AquariumCanvas : MonoBehaviour
 		// Subscribed here and removed in OnDisable so a disabled canvas never reacts to drag
 		// selection; the removal works because delegates to the same method on the same instance
 		// compare equal.
-		DragManager.OnSelect = (System.Action)Delegate.Combine(DragManager.OnSelect, new System.Action(ShowItemDialog));
-		DragManager.OnUnselect = (System.Action)Delegate.Combine(DragManager.OnUnselect, new System.Action(HideItemDialog));
+		DragManager.OnSelect += ShowItemDialog;
+		DragManager.OnUnselect += HideItemDialog;
 	}
 	private void OnDisable()
 	{
-		DragManager.OnSelect = (System.Action)Delegate.Remove(DragManager.OnSelect, new System.Action(ShowItemDialog));
-		DragManager.OnUnselect = (System.Action)Delegate.Remove(DragManager.OnUnselect, new System.Action(HideItemDialog));
+		DragManager.OnSelect -= ShowItemDialog;
+		DragManager.OnUnselect -= HideItemDialog;
 	}
 	private void Start()
 	{
@@ -62,18 +61,18 @@ public class AquariumCanvas : MonoBehaviour
 	/// <summary>
 	/// Runs the given action once after the delay in scaled game time.
 	/// </summary>
-	private IEnumerator command(System.Action command, float delay)
+	private IEnumerator command(System.Action action, float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		command();
+		action();
 	}
 	internal void ShowItemDialog()
 	{
-		itemDialog.SetActive(value: true);
+		itemDialog.SetActive(true);
 	}
 	internal void HideItemDialog()
 	{
-		itemDialog.SetActive(value: false);
+		itemDialog.SetActive(false);
 	}
 	internal void SetMatchLevelText(int level)
 	{
@@ -149,18 +148,18 @@ public class AquariumCanvas : MonoBehaviour
 	internal void SetLivesText(string text)
 	{
 		// Does nothing when no lives label is assigned.
-		if (!(livesText != null))
+		if (livesText == null)
 		{
 			return;
 		}
 		// An empty string hides the label instead of showing blank text.
 		if (text == string.Empty)
 		{
-			livesText.gameObject.SetActive(value: false);
+			livesText.gameObject.SetActive(false);
 		}
 		else
 		{
-			livesText.gameObject.SetActive(value: true);
+			livesText.gameObject.SetActive(true);
 			livesText.text = text;
 		}
 	}
@@ -181,7 +180,7 @@ public class AquariumCanvas : MonoBehaviour
 		// Only opens when no other panel is current; otherwise the call is ignored.
 		if (currentRect == RectType.none)
 		{
-			shopRect.gameObject.SetActive(value: true);
+			shopRect.gameObject.SetActive(true);
 			shopRect.Play("show");
 			AquariumCanvasEvents.OpenShopEvent();
 			// Opening the shop moves the tutorial to its second step.
@@ -192,7 +191,7 @@ public class AquariumCanvas : MonoBehaviour
 	{
 		if (currentRect == RectType.none)
 		{
-			donationRect.gameObject.SetActive(value: true);
+			donationRect.gameObject.SetActive(true);
 			donationRect.Play("show");
 			AquariumCanvasEvents.OpenDonationEvent();
 		}
@@ -213,11 +212,11 @@ public class AquariumCanvas : MonoBehaviour
 		// label.
 		if (text == string.Empty)
 		{
-			leftTimeText.gameObject.SetActive(value: false);
+			leftTimeText.gameObject.SetActive(false);
 		}
 		else
 		{
-			leftTimeText.gameObject.SetActive(value: true);
+			leftTimeText.gameObject.SetActive(true);
 			leftTimeText.text = text;
 		}
 	}
@@ -255,7 +254,7 @@ public class AquariumCanvas : MonoBehaviour
 	/// </summary>
 	public void IntitializeTutorial()
 	{
-		tutorialCompleted = ((PlayerPrefs.GetInt("tutorial_aquarium", 0) == 1) ? true : false);
+		tutorialCompleted = PlayerPrefs.GetInt("tutorial_aquarium", 0) == 1;
 		if (!tutorialCompleted)
 		{
 			tutorialLaunched = true;
@@ -269,9 +268,9 @@ public class AquariumCanvas : MonoBehaviour
 	}
 	public void TutorialCompleted()
 	{
-		curosor1.SetActive(value: false);
-		curosor2.SetActive(value: false);
-		curosor3.SetActive(value: false);
+		curosor1.SetActive(false);
+		curosor2.SetActive(false);
+		curosor3.SetActive(false);
 	}
 	public void TutorialOne()
 	{
@@ -279,9 +278,9 @@ public class AquariumCanvas : MonoBehaviour
 		// finished players see no cursors.
 		if (tutorialLaunched)
 		{
-			curosor1.SetActive(value: true);
-			curosor2.SetActive(value: false);
-			curosor3.SetActive(value: false);
+			curosor1.SetActive(true);
+			curosor2.SetActive(false);
+			curosor3.SetActive(false);
 			currentTutorialState = 0;
 		}
 	}
@@ -289,9 +288,9 @@ public class AquariumCanvas : MonoBehaviour
 	{
 		if (tutorialLaunched)
 		{
-			curosor2.SetActive(value: true);
-			curosor1.SetActive(value: false);
-			curosor3.SetActive(value: false);
+			curosor2.SetActive(true);
+			curosor1.SetActive(false);
+			curosor3.SetActive(false);
 			currentTutorialState = 1;
 		}
 	}
@@ -299,9 +298,9 @@ public class AquariumCanvas : MonoBehaviour
 	{
 		if (tutorialLaunched)
 		{
-			curosor3.SetActive(value: true);
-			curosor2.SetActive(value: false);
-			curosor1.SetActive(value: false);
+			curosor3.SetActive(true);
+			curosor2.SetActive(false);
+			curosor1.SetActive(false);
 			currentTutorialState = 2;
 		}
 	}

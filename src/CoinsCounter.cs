@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,11 +9,11 @@ public class CoinsCounter : MonoBehaviour
 	public Text coinsText;
 	private void OnEnable()
 	{
-		Economy.OnMoneyChanged = (System.Action<int>)Delegate.Combine(Economy.OnMoneyChanged, new System.Action<int>(RefreshCoins));
+		Economy.OnMoneyChanged += RefreshCoins;
 	}
 	private void OnDisable()
 	{
-		Economy.OnMoneyChanged = (System.Action<int>)Delegate.Remove(Economy.OnMoneyChanged, new System.Action<int>(RefreshCoins));
+		Economy.OnMoneyChanged -= RefreshCoins;
 	}
 	private void RefreshCoins(int amount)
 	{

@@ -29,9 +29,9 @@ public class LoadMenu : MonoBehaviour
 	}
 	private void ActivateLoadMenu()
 	{
-		mainCanvas.SetActive(value: false);
-		backgroundCanvas.SetActive(value: false);
-		loadingCanvas.SetActive(value: true);
+		mainCanvas.SetActive(false);
+		backgroundCanvas.SetActive(false);
+		loadingCanvas.SetActive(true);
 	}
 	private IEnumerator loadMainScene()
 	{

@@ -15,7 +15,7 @@ public class LoadingCanvas : MonoBehaviour
 	{
 		// Must persist across the load so OnLevelWasLoaded can still run and schedule its own
 		// removal.
-		Object.DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 		targetSceneID = scene;
 		beforeLoadDelay = beforeDelay;
 		afterLoadDelay = afterDelay;
@@ -30,7 +30,7 @@ public class LoadingCanvas : MonoBehaviour
 	private IEnumerator afterLoadProcess()
 	{
 		yield return new WaitForSecondsRealtime(afterLoadDelay);
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 	private void OnLevelWasLoaded(int level)
 	{
@@ -41,7 +41,7 @@ public class LoadingCanvas : MonoBehaviour
 		else
 		{
 			// Any scene other than the target removes the overlay at once.
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

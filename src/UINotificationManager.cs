@@ -30,7 +30,7 @@ public class UINotificationManager : MonoBehaviour
 	/// </summary>
 	public void Create(NotificationType type, string _notificationText, params NotificationButtonSettings[] buttons)
 	{
-		notification.SetActive(value: true);
+		notification.SetActive(true);
 		notificationAnimator.Play("Open");
 		notificationText.text = _notificationText;
 		// Actions are rebuilt for every notice, so the button callbacks always use the latest
@@ -39,27 +39,27 @@ public class UINotificationManager : MonoBehaviour
 		switch (type)
 		{
 		case NotificationType.two_buttons:
-			thirdTypeButtonsHolder.gameObject.SetActive(value: false);
-			oneTypeButtonHolder.gameObject.SetActive(value: false);
-			secondTypeButtonsHolder.gameObject.SetActive(value: true);
+			thirdTypeButtonsHolder.gameObject.SetActive(false);
+			oneTypeButtonHolder.gameObject.SetActive(false);
+			secondTypeButtonsHolder.gameObject.SetActive(true);
 			currentButtons = secondTypeButtons;
 			break;
 		case NotificationType.three_buttons:
-			thirdTypeButtonsHolder.gameObject.SetActive(value: true);
-			secondTypeButtonsHolder.gameObject.SetActive(value: false);
-			oneTypeButtonHolder.gameObject.SetActive(value: false);
+			thirdTypeButtonsHolder.gameObject.SetActive(true);
+			secondTypeButtonsHolder.gameObject.SetActive(false);
+			oneTypeButtonHolder.gameObject.SetActive(false);
 			currentButtons = thirdTypeButtons;
 			break;
 		case NotificationType.no_buttons:
 			currentButtons = new Button[0];
-			thirdTypeButtonsHolder.gameObject.SetActive(value: false);
-			secondTypeButtonsHolder.gameObject.SetActive(value: false);
-			oneTypeButtonHolder.gameObject.SetActive(value: false);
+			thirdTypeButtonsHolder.gameObject.SetActive(false);
+			secondTypeButtonsHolder.gameObject.SetActive(false);
+			oneTypeButtonHolder.gameObject.SetActive(false);
 			break;
 		case NotificationType.one_button:
-			oneTypeButtonHolder.gameObject.SetActive(value: true);
-			secondTypeButtonsHolder.gameObject.SetActive(value: false);
-			thirdTypeButtonsHolder.gameObject.SetActive(value: false);
+			oneTypeButtonHolder.gameObject.SetActive(true);
+			secondTypeButtonsHolder.gameObject.SetActive(false);
+			thirdTypeButtonsHolder.gameObject.SetActive(false);
 			currentButtons = oneTypeButtons;
 			break;
 		}
@@ -90,7 +90,7 @@ public class UINotificationManager : MonoBehaviour
 	}
 	public void CloseNotification()
 	{
-		notification.SetActive(value: false);
+		notification.SetActive(false);
 	}
 	public void RunThirdAction()
 	{
