@@ -56,27 +56,27 @@ public class AquariumActionManager : MonoBehaviour
 
     void InitializeSponge()
     {
-        string x = PlayerPrefs.GetString("lastSponge", string.Empty);
-        if (x == string.Empty)
+        string savedTime = PlayerPrefs.GetString("lastSponge", string.Empty);
+        if (savedTime == string.Empty)
         {
             lastSpongeTime = DateTime.Now-spongeRate+new TimeSpan(0,10,0);
             PlayerPrefs.SetString("lastSponge", lastSpongeTime.ToString());
             PlayerPrefs.Save();
         } else
         {
-            lastSpongeTime = DateTime.Parse(x);
+            lastSpongeTime = DateTime.Parse(savedTime);
             if (DateTime.Now >= lastSpongeTime + spongeRate)
             {
                 ActivateSponge();
-                Debug.Log(x);
+                Debug.Log(savedTime);
             }
         }
     }
 
     void InitializeFeed()
     {
-        string x = PlayerPrefs.GetString("lastFeed", string.Empty);
-        if (x == string.Empty)
+        string savedTime = PlayerPrefs.GetString("lastFeed", string.Empty);
+        if (savedTime == string.Empty)
         {
             // On first run the time is stored and the feed button is shown at once.
             lastFeedTime = DateTime.Now;
@@ -86,7 +86,7 @@ public class AquariumActionManager : MonoBehaviour
         }
         else
         {
-            lastFeedTime = DateTime.Parse(x);
+            lastFeedTime = DateTime.Parse(savedTime);
             // The feed is due once twelve hours have passed since the stored time. This is checked
             // only at Start, so it never becomes due mid-session.
             if (DateTime.Now >= lastFeedTime + feedRate)

@@ -11,9 +11,7 @@ public static class DataSaveManager
 	{
 		for (int i = 0; i < items.Length; i++)
 		{
-			string text = string.Empty;
-			text = text + items[i].itemUID + "|";
-			text = text + items[i].position.x.ToString("F1") + "|" + items[i].position.y.ToString("F1");
+			string text = items[i].itemUID + "|" + items[i].position.x.ToString("F1") + "|" + items[i].position.y.ToString("F1");
 			PlayerPrefs.SetString("item_" + i, text);
 		}
 		// A "null" entry marks the end of the list, so leftover keys from a longer earlier save
@@ -28,12 +26,11 @@ public static class DataSaveManager
 		// array.
 		for (int i = 0; PlayerPrefs.GetString("item_" + i, "null") != "null"; i++)
 		{
-			string @string = PlayerPrefs.GetString("item_" + i);
-			string[] array = @string.Split('|');
+			string[] fields = PlayerPrefs.GetString("item_" + i).Split('|');
 			ItemData item = new ItemData
 			{
-				itemUID = ushort.Parse(array[0]),
-				position = new Vector2(float.Parse(array[1]), float.Parse(array[2]))
+				itemUID = ushort.Parse(fields[0]),
+				position = new Vector2(float.Parse(fields[1]), float.Parse(fields[2]))
 			};
 			list.Add(item);
 		}
@@ -43,9 +40,7 @@ public static class DataSaveManager
 	{
 		for (int i = 0; i < items.Length; i++)
 		{
-			string value = string.Empty;
-			value += items[i].ToString();
-			PlayerPrefs.SetString("fish_" + i, value);
+			PlayerPrefs.SetString("fish_" + i, items[i].ToString());
 		}
 		PlayerPrefs.SetString("fish_" + items.Length, "null");
 		PlayerPrefs.Save();
@@ -56,8 +51,7 @@ public static class DataSaveManager
 		// Uses the same "null" end marker as SaveFishes.
 		for (int i = 0; PlayerPrefs.GetString("fish_" + i, "null") != "null"; i++)
 		{
-			string @string = PlayerPrefs.GetString("fish_" + i);
-			list.Add((ushort)int.Parse(@string));
+			list.Add((ushort)int.Parse(PlayerPrefs.GetString("fish_" + i)));
 		}
 		return list.ToArray();
 	}

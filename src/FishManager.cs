@@ -145,17 +145,17 @@ public class FishManager : MonoBehaviour
 
     public Transform[] GetFishesTransforms()
     {
-        var _fishes = new System.Collections.Generic.List<Transform>();
+        var fishes = new System.Collections.Generic.List<Transform>();
 
         for (var i = 0; i < fishesStack.Length; i++)
         {
             if (fishesStack[i] != null)
             {
-                _fishes.Add(fishesStack[i]);
+                fishes.Add(fishesStack[i]);
             }
         }
 
-        return _fishes.ToArray();
+        return fishes.ToArray();
     }
 
     /// <summary>

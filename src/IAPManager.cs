@@ -277,9 +277,8 @@ public class IAPManager : MonoBehaviour , IStoreListener
             {
                 if (String.Equals(args.purchasedProduct.definition.id, coins_products[i].productID, StringComparison.Ordinal))
                 {
-                    int index = i;
-                    Economy.instance.money = Economy.instance.money + coins_products[index].coinsAmount;
-                    UINotificationManager.instance.Create(NotificationType.one_button, "Congratiulations! You purchased " + coins_products[index].coinsAmount + " coins! Enjoy your game!", new NotificationButtonSettings[] {
+                    Economy.instance.money += coins_products[i].coinsAmount;
+                    UINotificationManager.instance.Create(NotificationType.one_button, "Congratiulations! You purchased " + coins_products[i].coinsAmount + " coins! Enjoy your game!", new NotificationButtonSettings[] {
                         new NotificationButtonSettings()
                         {
                             buttonText = "Thanks!", buttonType = NotificationButtonType.Highlighted, onClick = () =>
