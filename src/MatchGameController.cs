@@ -46,7 +46,7 @@ public class MatchGameController : MonoBehaviour
 
                     System.DateTime nowTime = System.DateTime.Now;
                     System.TimeSpan timePassedSinceLastLifeGet = (nowTime - lastLivesGet);
-                    int times = (int)(timePassedSinceLastLifeGet.TotalSeconds) / 1800;
+                    int times = (int)(timePassedSinceLastLifeGet.TotalSeconds) / (int)lifeGivePeriod.TotalSeconds;
 
 
                     Debug.Log("Now (" + nowTime + ") - (" + lastLivesGet + ") = " + timePassedSinceLastLifeGet);
@@ -55,7 +55,7 @@ public class MatchGameController : MonoBehaviour
                     SetLifes(Mathf.Clamp(_lives + times, 0, maxLives));
                     AquariumCanvasEvents.instance.SetLivesText(_lives.ToString());
 
-                    lastLivesGet += new System.TimeSpan(0, times * 30, 0);
+                    lastLivesGet += new System.TimeSpan(lifeGivePeriod.Ticks * times);
                     PlayerPrefs.SetString("lastLifeGet", lastLivesGet.ToString());
 
                     if (_lives < maxLives)

@@ -66,8 +66,8 @@ public class UINotificationManager : MonoBehaviour
 		for (int i = 0; i < currentButtons.Length; i++)
 		{
 			actions.Add(buttons[i].onClick);
-			// A buttonType of 0 gets the blue sprite, anything else gets red.
-			currentButtons[i].GetComponent<Image>().sprite = ((buttons[i].buttonType != 0) ? redButtonSprite : blueButtonSprite);
+			// A blue buttonType gets the blue sprite, anything else gets red.
+			currentButtons[i].GetComponent<Image>().sprite = ((buttons[i].buttonType != NotificationButtonType.blue) ? redButtonSprite : blueButtonSprite);
 			// Old listeners are cleared because the same button objects are reused by every
 			// notice.
 			currentButtons[i].onClick.RemoveAllListeners();
